@@ -1,0 +1,66 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PoorMan : MonoBehaviour {
+
+    [SerializeField] Gift orangeGift;
+    PoorMan parent;
+    [SerializeField] Level level;
+    [SerializeField] AudioClip victorySound;
+    [SerializeField] AudioClip huhSound;
+
+    Collider2D myCollider;
+    AudioSource myAudioSource;
+
+    IEnumerator coroutine;
+
+
+    // Use this for initialization
+    void Start () {
+        myCollider = GetComponent<Collider2D>();
+        myAudioSource = GetComponent<AudioSource>();
+        
+        level.CountPeople();
+	}
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (orangeGift.IsPoorGift())
+        {
+            myAudioSource.PlayOneShot(victorySound);
+            ActivateHappy();
+            level.PersonHappy();
+
+            myCollider.enabled = !myCollider.enabled;
+            orangeGift.DestroyObject();
+        }
+        else
+        {
+            
+            coroutine = WrongItem(1);
+            StartCoroutine(coroutine);
+        }
+
+       
+    }
+
+    IEnumerator WrongItem(float waitTime)
+    {
+        gameObject.transform.GetChild(1).gameObject.SetActive(true);
+        myAudioSource.PlayOneShot(huhSound);
+        yield return new WaitForSeconds(waitTime);
+        gameObject.transform.GetChild(1).gameObject.SetActive(false);
+    }
+
+    public void ActivateHappy()
+    {
+        gameObject.transform.GetChild(0).gameObject.SetActive(true);
+    }
+}
