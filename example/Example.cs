@@ -12,24 +12,24 @@ public static class Example
     const float Frame = 1f / 60;
     static bool quit;
 
+    static Example()
+    {
+        Screen.width = 1800;
+        Screen.height = 1310;
+        SceneManager.sceneLoaded += Layout;
+        Application.quitting += () => quit = true;
+    }
+
     public static void Main()
     {
         Start();
-        Application.quitting += () => quit = true;
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
             Console.WriteLine(Command(line));
     }
 
     // Loads Level 1 with the layout, as Unity plays a scene.
-    public static void Start()
-    {
-        Screen.width = 1800;
-        Screen.height = 1310;
-        SceneManager.sceneLoaded -= Layout;
-        SceneManager.sceneLoaded += Layout;
-        SceneManager.LoadScene("Level 1");
-    }
+    public static void Start() => SceneManager.LoadScene("Level 1");
 
     static void Layout(Scene scene)
     {
@@ -117,30 +117,27 @@ public static class Example
     {
         var words = line.Trim().Split(' ', 2);
         var level = GameObject.Find("Level").GetComponent<Level>();
+        int frames = 1;
+        Action touch = null;
         switch (words[0])
         {
             case "mouse":
                 var xy = words[1].Split(' ').Select(float.Parse).ToArray();
                 Input.mousePosition = new Vector2(xy[0], xy[1]);
-                Engine.RunFrame(Frame);
                 break;
-            case "click":
-                Input.PressMouseButton();
-                Engine.RunFrame(Frame);
-                break;
-            case "wait":
-                for (int i = (int)Math.Round(float.Parse(words[1]) / Frame); i > 0; i--) Engine.RunFrame(Frame);
-                break;
+            case "click": Input.PressMouseButton(); break;
+            case "wait": frames = (int)Math.Round(float.Parse(words[1]) / Frame); break;
             case "hit":
                 var target = GameObject.Find(words.Last());
                 if (target?.GetComponent<Collider2D>() == null) return "nothing to hit named " + words.Last();
-                Engine.RunFrame(Frame, () => Hit(target));
+                touch = () => Hit(target);
                 break;
-            case "menu": Engine.RunFrame(Frame, level.Menu); break;
-            case "next": Engine.RunFrame(Frame, level.LoadNextScene); break;
-            case "quit": Engine.RunFrame(Frame, level.Quit); break;
+            case "menu": touch = level.Menu; break;
+            case "next": touch = level.LoadNextScene; break;
+            case "quit": touch = level.Quit; break;
             default: return "unknown command " + words[0];
         }
+        for (; frames > 0; frames--) Engine.RunFrame(Frame, touch);
         return State();
     }
 
@@ -149,16 +146,8 @@ public static class Example
         var item = GameObject.Find("Orange") ?? GameObject.Find("Coin");
         var collider = target.GetComponent<Collider2D>();
         if (!collider.enabled) return;
-        if (collider.isTrigger)
-        {
-            target.SendMessage("OnTriggerEnter2D", item.GetComponent<Collider2D>());
-            item.SendMessage("OnTriggerEnter2D", collider);
-        }
-        else
-        {
-            target.SendMessage("OnCollisionEnter2D", new Collision2D());
-            item.SendMessage("OnCollisionEnter2D", new Collision2D());
-        }
+        if (collider.isTrigger) target.SendMessage("OnTriggerEnter2D", item.GetComponent<Collider2D>());
+        else foreach (var side in new[] { target, item }) side.SendMessage("OnCollisionEnter2D", new Collision2D());
     }
 
     public static string State()

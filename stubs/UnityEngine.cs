@@ -163,7 +163,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
+        public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
     }
 
     public static class Random
@@ -228,11 +228,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex)
         {
-            if (sceneBuildIndex < 0 || sceneBuildIndex >= scenes.Length)
-            {
-                Console.Error.WriteLine($"Scene {sceneBuildIndex} is not in the build");
-                return;
-            }
+            if (sceneBuildIndex < 0 || sceneBuildIndex >= scenes.Length) return; // not in the build: Unity only logs it
             Engine.objects.Clear();
             active = new Scene { name = scenes[sceneBuildIndex], buildIndex = sceneBuildIndex };
             sceneLoaded?.Invoke(active);

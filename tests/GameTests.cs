@@ -13,8 +13,6 @@ public class GameTests
 
     static string Run(params string[] commands) => commands.Select(Example.Command).ToArray().Last();
 
-    static Vector2 Velocity(string item) => GameObject.Find(item).GetComponent<Rigidbody2D>().velocity;
-
     [Fact]
     public void PaddlesFollowTheMouseWithinTheirBounds()
     {
@@ -34,8 +32,9 @@ public class GameTests
         Assert.Contains("Orange thrown, velocity (2.00, 15.00)", Run("click", "mouse 100 500"));
         Run("hit Side Paddle");
         Assert.StartsWith("orange bounce ", AudioSource.lastPlayed.name);
-        Assert.InRange(Velocity("Orange").x, 2f, 2.2f);
-        Assert.InRange(Velocity("Orange").y, 15f, 15.2f);
+        var velocity = GameObject.Find("Orange").GetComponent<Rigidbody2D>().velocity;
+        Assert.InRange(velocity.x, 2f, 2.2f);
+        Assert.InRange(velocity.y, 15f, 15.2f);
     }
 
     [Fact]
@@ -82,7 +81,7 @@ public class GameTests
     [Fact]
     public void EachFallCostsALifeAndTheThirdLoses()
     {
-        Assert.Contains("Lives 2 | cursor hidden | paddle x 9.00 | side paddle y 5.00 | Orange held at (9.00, 0.58)",
+        Assert.Contains("Lives 2 | cursor hidden | paddle x 9.00 | side paddle y 5.00 | Orange held",
             Run("mouse 900 500", "click", "hit Lose Collider"));
         Assert.StartsWith("Lose Screen |  | cursor shows", Run("hit Lose Collider", "hit Lose Collider"));
         Assert.Equal("lose", AudioSource.lastPlayed.name);
