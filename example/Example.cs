@@ -28,7 +28,7 @@ public static class Example
             Console.WriteLine(Command(line));
     }
 
-    // Loads Level 1 with the layout, as Unity plays a scene.
+    // Loads Level 1, as Unity plays a scene.
     public static void Start() => SceneManager.LoadScene("Level 1");
 
     static void Layout(Scene scene)

@@ -85,6 +85,8 @@ public class GameTests
             Run("mouse 900 500", "click", "hit Lose Collider"));
         Assert.StartsWith("Lose Screen |  | cursor shows", Run("hit Lose Collider", "hit Lose Collider"));
         Assert.Equal("lose", AudioSource.lastPlayed.name);
+        AudioSource.lastPlayed = null;
+        Assert.EndsWith("sound: ", Run("wait 1"));
     }
 
     [Fact]

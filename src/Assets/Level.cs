@@ -17,6 +17,7 @@ public class Level : MonoBehaviour {
 
     AudioSource myAudioSouce;
     IEnumerator coroutine;
+    bool loseSoundPlayed;
 
 
     void Start()
@@ -33,7 +34,11 @@ public class Level : MonoBehaviour {
         }
         else if (SceneManager.GetActiveScene().name == "Lose Screen")
         {
-            myAudioSouce.PlayOneShot(loseSound);
+            if (!loseSoundPlayed)
+            {
+                myAudioSouce.PlayOneShot(loseSound);
+                loseSoundPlayed = true;
+            }
             Cursor.visible = true; 
         }
     }
