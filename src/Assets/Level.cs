@@ -15,14 +15,14 @@ public class Level : MonoBehaviour {
 
 
 
-    AudioSource myAudioSouce;
+    AudioSource myAudioSource;
     IEnumerator coroutine;
     bool loseSoundPlayed;
 
 
     void Start()
     {
-        myAudioSouce = GetComponent<AudioSource>();
+        myAudioSource = GetComponent<AudioSource>();
     }
 
     void Update()
@@ -36,7 +36,7 @@ public class Level : MonoBehaviour {
         {
             if (!loseSoundPlayed)
             {
-                myAudioSouce.PlayOneShot(loseSound);
+                myAudioSource.PlayOneShot(loseSound);
                 loseSoundPlayed = true;
             }
             Cursor.visible = true; 
@@ -57,7 +57,7 @@ public class Level : MonoBehaviour {
     IEnumerator Victory(float waitTime)
     {
         victoryText.DisplayWin();
-        myAudioSouce.PlayOneShot(winSound);
+        myAudioSource.PlayOneShot(winSound);
         yield return new WaitForSeconds(waitTime);
         LoadNextScene();
     }
